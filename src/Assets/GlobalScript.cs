@@ -33,6 +33,7 @@ public class GlobalVariableScript : MonoBehaviour
                 sw.WriteLine("0:" + playerName);
             }
         }
+        changeName(playerName); // Load the stored high score of the default player
     }
 
     // Update is called once per frame
