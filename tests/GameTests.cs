@@ -33,10 +33,10 @@ public class GameTests : ProgramTest
         Play("run 0.5 D");
         var right = Player.x;
         Assert.True(right > 0f);
-        var score = Convert.ToInt32(Play("run 2 A").Split("SCORE: ")[1].Split('\n')[0]);
+        var screen = Play("run 2 A");
         Assert.True(Player.x < right);
-        Assert.Equal(Convert.ToInt32(Player.z), score);
-        Assert.Contains("HIGH SCORE: " + score, Program.Screen());
+        var score = Convert.ToInt32(Player.z);
+        Assert.Contains($"SCORE: {score}\nHIGH SCORE: {score}", screen);
         Assert.Equal(new[] { score + ":Default Name" }, LeaderBoard);
         Assert.StartsWith("[MenuScene]", Play("run 60"));
     }
