@@ -17,7 +17,7 @@ public class PlayerManager : MonoBehaviour
     private float LR_FRICTION = 0.4f;
     // Settings between the world
     private float FOG_DENSITY = 0.03f;
-    private float FOG_ELACTICITY = 0.7f;
+    private float FOG_ELASTICITY = 0.7f;
     private int CHALLENGE_DIFFICULTY = 700;
     private float RENDER_TIME = 14f; // Time ahead to render
    
@@ -134,10 +134,10 @@ Time.deltaTime) * (acceleration.y - BASE_GRAVITY);
         // Adjust Fog Density
         if ((bool)delayChallenge[3]) { // Decrease border to player until reaches side
             RenderSettings.fogDensity = FOG_DENSITY * 2.7f + Mathf.
-Pow(FOG_ELACTICITY, Time.deltaTime) * (RenderSettings.fogDensity - FOG_DENSITY * 2.7f);
+Pow(FOG_ELASTICITY, Time.deltaTime) * (RenderSettings.fogDensity - FOG_DENSITY * 2.7f);
         } else {
             RenderSettings.fogDensity = FOG_DENSITY + Mathf.
-Pow(FOG_ELACTICITY, Time.deltaTime) * (RenderSettings.fogDensity - FOG_DENSITY);
+Pow(FOG_ELASTICITY, Time.deltaTime) * (RenderSettings.fogDensity - FOG_DENSITY);
         }
         // Existing challenges
         if (challengeTime > RENDER_TIME) {
