@@ -85,15 +85,15 @@ public class GlobalVariableScript : MonoBehaviour
         using (StreamReader sr = new StreamReader(pathToLeaderBoard))
         {
             String line;
-            Boolean addedLine = true;
+            Boolean lineNotAdded = true;
             while ((line = sr.ReadLine()) != null)
             { // Looping through all lines
                 string[] scoreAndName = line.Split(splitChar, 2);
                 if (Convert.ToInt32(scoreAndName[0]) < newHigh) // Insert current into this database position
                 {
-                    if (addedLine)
+                    if (lineNotAdded)
                     {
-                        addedLine = false;
+                        lineNotAdded = false;
                         fileContent.Add(highScore + ":" + playerName);
                     }
                 }
